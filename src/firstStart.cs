@@ -1,5 +1,4 @@
 using UnityEngine;
-using AdmobAd;
 using UnityEngine.Advertisements;
 
 /// <summary>
