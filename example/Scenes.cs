@@ -49,6 +49,7 @@ public static class Scenes
 		Fill(menu, "target");
 		menu.target = menu.target1;
 		menu.select = true;
+		menu.errorMessage.SetActive(false);
 		firstStart ads = new GameObject("AdManager").AddComponent<firstStart>();
 		ads.menuManager = menu.gameObject;
 		ads.readyCash = menu.freeCash;
