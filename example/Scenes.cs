@@ -37,7 +37,7 @@ public static class Scenes
 			{
 				UIPanel panel = new GameObject(field.Name).AddComponent<UIPanel>();
 				panel.alpha = 0f;
-				panel.gameObject.AddComponent<TweenAlpha>();
+				panel.gameObject.AddComponent<TweenAlpha>().value = 0f;
 				field.SetValue(script, panel);
 			}
 		}

@@ -83,23 +83,23 @@ public class GamePlayManager : MonoBehaviour
 				} else {
 		
 						// Holds whole seconds left, not minutes. For example, 125 gives "Time:
-						// 02:5", because seconds are not zero-padded.
+						// 02:05", with the seconds in two digits.
 						minute = Mathf.RoundToInt (levelTimer);
 						instPanel.GetComponent<TweenAlpha> ().PlayReverse ();
 						if (minute < 60 && minute < 60) {
-								timeLabel.text = "Time: 00:" + minute;
+								timeLabel.text = "Time: 00:" + minute.ToString ("00");
 						} else if (minute >= 60 && minute < 120) {
-								timeLabel.text = "Time: 01:" + (minute - 60);
+								timeLabel.text = "Time: 01:" + (minute - 60).ToString ("00");
 						} else if (minute >= 120 && minute < 180) {
-								timeLabel.text = "Time: 02:" + (minute - 120);
+								timeLabel.text = "Time: 02:" + (minute - 120).ToString ("00");
 						} else if (minute >= 180 && minute < 240) {
-								timeLabel.text = "Time: 03:" + (minute - 180);
+								timeLabel.text = "Time: 03:" + (minute - 180).ToString ("00");
 						} else if (minute >= 240 && minute < 300) {
-								timeLabel.text = "Time: 04:" + (minute - 240);
+								timeLabel.text = "Time: 04:" + (minute - 240).ToString ("00");
 						} else if (minute >= 300 && minute < 360) {
-								timeLabel.text = "Time: 05:" + (minute - 300);
+								timeLabel.text = "Time: 05:" + (minute - 300).ToString ("00");
 						} else if (minute >= 360) {
-								timeLabel.text = "Time: 06:" + (minute - 360);
+								timeLabel.text = "Time: 06:" + (minute - 360).ToString ("00");
 						}
 		
 						// The countdown runs only after the instructions are dismissed. Once

@@ -7,8 +7,8 @@ public class HelperClass : MonoBehaviour
 	void Awake ()
 	{
 		
-				// A missing key gives 0, which matches no bus in GamePlayManager.Start.
-				vehicleIndex = PlayerPrefs.GetInt ("SelectedBus");
+				// A missing key means bus 1, the bus a new player owns without pressing Select.
+				vehicleIndex = PlayerPrefs.GetInt ("SelectedBus", 1);
 	}
 
 	// Update is called once per frame

@@ -38,9 +38,8 @@ public class TweenAlpha : MonoBehaviour
 
 	void Update()
 	{
-		UIPanel panel = GetComponent<UIPanel>();
-		if (panel != null) value = panel.alpha;
 		value = System.Math.Clamp(value + sign * Time.unscaledDeltaTime / duration, 0f, 1f);
+		UIPanel panel = GetComponent<UIPanel>();
 		if (panel != null) panel.alpha = value;
 		if (value == (sign > 0f ? 1f : 0f)) enabled = false;
 	}
