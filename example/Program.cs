@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -29,6 +28,7 @@ public static class Program
 	public static void Start()
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Engine.Reset();
 		Scenes.Register();
 		Application.LoadLevel(0);
 		Frames(2);

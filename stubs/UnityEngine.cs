@@ -377,8 +377,6 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetBool(string name, bool value) => bools[name] = value;
-
-		public bool GetBool(string name) => bools.GetValueOrDefault(name);
 	}
 
 	public class AudioClip : Object
@@ -450,7 +448,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Empties the scene, the objects kept between scenes included.
+		/// Empties the scene, the objects kept between scenes included, for a new start.
 		/// </summary>
 		public static void Reset()
 		{

@@ -31,7 +31,6 @@ public abstract class GameTest : IDisposable
 	/// </summary>
 	protected void Restart()
 	{
-		Engine.Reset();
 		MusicManager.instance = null;
 		HelperClass.vehicleIndex = 1;
 		GamePlayManager.steer = false;

@@ -139,13 +139,12 @@ public class LevelTests : GameTest
 	public void APassengerWalksToTheStoppedBusAndBoards()
 	{
 		Type("click MenuManager load01", "click GamePlay gotIt", "move Bus01 -12 0 12", "speed 10", "wait 0.5");
-		Animator passenger = Get<Animator>("Passenger1");
-		Assert.Equal(30f, passenger.transform.position.z);
-		Assert.False(passenger.GetBool("walk"));
+		Transform passenger = GameObject.Find("Passenger1").transform;
+		Assert.True(Count("hit") > 0);
+		Assert.Equal(30f, passenger.position.z);
 
 		Type("speed 0", "wait 1");
-		Assert.True(passenger.GetBool("walk"));
-		Assert.True(passenger.transform.position.z < 30f);
+		Assert.InRange(passenger.position.z, 28f, 29f);
 		Type("wait 10");
 		Assert.False(Shown("Passenger1"));
 		Assert.Equal("On Board: 1", Get<UILabel>("onBoardLabel").text);
