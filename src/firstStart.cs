@@ -24,9 +24,9 @@ public class firstStart : MonoBehaviour
 		if(menuManager.GetComponent<innerFollow>().menuIndex !=3)
 		{
 
-			// Unity Ads is tried first, and AdColony's rewarded zone decides visibility only when
-			// Unity Ads is not ready.
-			if(!Advertisement.isInitialized || !Advertisement.IsReady())
+			// Unity Ads' rewarded zone is tried first, and AdColony's rewarded zone decides visibility
+			// only when it is not ready.
+			if(!Advertisement.isInitialized || !Advertisement.IsReady("rewardedVideoZone"))
 			{
 				if(!AdColony.IsV4VCAvailable("YOUR_ADCOLONY_REWARDED_ZONE_ID"))
 				{

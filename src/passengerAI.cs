@@ -13,6 +13,7 @@ public class passengerAI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		anim.SetBool("walk",false);
 		Vector3 fwd = transform.TransformDirection(Vector3.forward);
 		if (Physics.Raycast(eyes.transform.position, fwd, out hit, 20)){
 			if(hit.collider.gameObject.GetComponent<RCCCarControllerV2>()){

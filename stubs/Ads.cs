@@ -1,6 +1,7 @@
 // Stand-ins for the ad networks (Unity Ads, AdColony and AdMob): no network; each prints one line
 // for what it would show. The switches are for tests.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
@@ -15,14 +16,15 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		/// <summary>
-		/// A test-mode ad is always ready and watched to the end.
+		/// A test-mode ad is always ready, but for a zone still loading, and watched to the end.
 		/// </summary>
 		public static bool ready = true;
 		public static ShowResult result = ShowResult.Finished;
+		public static readonly List<string> loading = new List<string>();
 
 		public static bool isInitialized => true;
 
-		public static bool IsReady(string zoneId = null) => ready;
+		public static bool IsReady(string zoneId = null) => ready && !loading.Contains(zoneId);
 
 		public static void Show(string zoneId = null, ShowOptions options = null)
 		{

@@ -374,8 +374,14 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		// The bools as the host shows them, such as "walk=True", for want of an animation.
+		public string parameters = "";
 
-		public void SetBool(string name, bool value) => bools[name] = value;
+		public void SetBool(string name, bool value)
+		{
+			bools[name] = value;
+			parameters = string.Join(" ", bools.Select(b => b.Key + "=" + b.Value));
+		}
 	}
 
 	public class AudioClip : Object

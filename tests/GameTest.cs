@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.path = prefs;
 		Advertisement.ready = AdColony.available = true;
 		Advertisement.result = ShowResult.Finished;
+		Advertisement.loading.Clear();
 		Restart();
 	}
 

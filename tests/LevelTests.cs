@@ -145,7 +145,10 @@ public class LevelTests : GameTest
 
 		Type("speed 0", "wait 1");
 		Assert.InRange(passenger.position.z, 28f, 29f);
-		Type("wait 10");
+		Assert.Equal("walk=True", Get<Animator>("Passenger1").parameters);
+		Type("speed 10", "wait 0.1");
+		Assert.Equal("walk=False", Get<Animator>("Passenger1").parameters);
+		Type("speed 0", "wait 10");
 		Assert.False(Shown("Passenger1"));
 		Assert.Equal("On Board: 1", Get<UILabel>("onBoardLabel").text);
 	}

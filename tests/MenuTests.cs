@@ -155,6 +155,10 @@ public class MenuTests : GameTest
 		Type("wait 0.1");
 		Assert.False(Shown("freeCash"));
 		Advertisement.ready = true;
+		Advertisement.loading.Add("rewardedVideoZone");
+		Type("wait 0.1");
+		Assert.False(Shown("freeCash"));
+		Advertisement.loading.Clear();
 		Type("wait 0.1");
 		Assert.True(Shown("freeCash"));
 		Type("click MenuManager menuIndexThree");
