@@ -86,7 +86,7 @@ public class GamePlayManager : MonoBehaviour
 						// 02:05", with the seconds in two digits.
 						minute = Mathf.RoundToInt (levelTimer);
 						instPanel.GetComponent<TweenAlpha> ().PlayReverse ();
-						if (minute < 60 && minute < 60) {
+						if (minute < 60) {
 								timeLabel.text = "Time: 00:" + minute.ToString ("00");
 						} else if (minute >= 60 && minute < 120) {
 								timeLabel.text = "Time: 01:" + (minute - 60).ToString ("00");
