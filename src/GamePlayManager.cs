@@ -18,7 +18,7 @@ public class GamePlayManager : MonoBehaviour
 		public UILabel timeLabel;
 		public UILabel onBoardLabel;
 		public UILabel cashLabel;
-		float minute;
+		float seconds;
 		public bool once;
 		public bool instr;
 		public GameObject  bus;
@@ -82,24 +82,24 @@ public class GamePlayManager : MonoBehaviour
 						}
 				} else {
 		
-						// Holds whole seconds left, not minutes. For example, 125 gives "Time:
+						// Whole seconds left. For example, 125 gives "Time:
 						// 02:05", with the seconds in two digits.
-						minute = Mathf.RoundToInt (levelTimer);
+						seconds = Mathf.RoundToInt (levelTimer);
 						instPanel.GetComponent<TweenAlpha> ().PlayReverse ();
-						if (minute < 60) {
-								timeLabel.text = "Time: 00:" + minute.ToString ("00");
-						} else if (minute >= 60 && minute < 120) {
-								timeLabel.text = "Time: 01:" + (minute - 60).ToString ("00");
-						} else if (minute >= 120 && minute < 180) {
-								timeLabel.text = "Time: 02:" + (minute - 120).ToString ("00");
-						} else if (minute >= 180 && minute < 240) {
-								timeLabel.text = "Time: 03:" + (minute - 180).ToString ("00");
-						} else if (minute >= 240 && minute < 300) {
-								timeLabel.text = "Time: 04:" + (minute - 240).ToString ("00");
-						} else if (minute >= 300 && minute < 360) {
-								timeLabel.text = "Time: 05:" + (minute - 300).ToString ("00");
-						} else if (minute >= 360) {
-								timeLabel.text = "Time: 06:" + (minute - 360).ToString ("00");
+						if (seconds < 60) {
+								timeLabel.text = "Time: 00:" + seconds.ToString ("00");
+						} else if (seconds >= 60 && seconds < 120) {
+								timeLabel.text = "Time: 01:" + (seconds - 60).ToString ("00");
+						} else if (seconds >= 120 && seconds < 180) {
+								timeLabel.text = "Time: 02:" + (seconds - 120).ToString ("00");
+						} else if (seconds >= 180 && seconds < 240) {
+								timeLabel.text = "Time: 03:" + (seconds - 180).ToString ("00");
+						} else if (seconds >= 240 && seconds < 300) {
+								timeLabel.text = "Time: 04:" + (seconds - 240).ToString ("00");
+						} else if (seconds >= 300 && seconds < 360) {
+								timeLabel.text = "Time: 05:" + (seconds - 300).ToString ("00");
+						} else if (seconds >= 360) {
+								timeLabel.text = "Time: 06:" + (seconds - 360).ToString ("00");
 						}
 		
 						// The countdown runs only after the instructions are dismissed. Once
