@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class camManager : MonoBehaviour 
 {
-	private bool index;
+	private bool followView;
 	public GameObject bus1,bus2,bus3,bus4,bus5;
 	private Transform target;
 
 	void Start () 
 	{
-		index = true;
+		followView = true;
 	
 		// Only the chosen bus keeps its busMap and control; any vehicleIndex outside 1 to 5 leaves
 		// the camera and buses as set in the scene and target null.
@@ -96,15 +96,15 @@ public class camManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// index true means the follow camera, false the inner view.
+	/// followView true means the follow camera, false the inner view.
 	/// </summary>
 	void Update ()
 	{
-		if(index)
+		if(followView)
 		{
 			if(!gameObject.GetComponent<RCCCarCamera>().enabled)
 			gameObject.GetComponent<RCCCarCamera>().enabled = true;
-		}else if(!index)
+		}else if(!followView)
 		{
 			// The inner view is applied only while innerFollow is disabled, so that component
 			// takes precedence.
@@ -124,7 +124,7 @@ public class camManager : MonoBehaviour
 	/// </summary>
 	public void changeCam()
 	{
-		index = !index;
+		followView = !followView;
 	}
 
 }
