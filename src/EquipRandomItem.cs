@@ -34,10 +34,8 @@ public class EquipRandomItem : MonoBehaviour
 
 		// Game Item instance -- this one actually holds item's quality and level
 		InvGameItem gameItem = new InvGameItem(itemIndex, baseItem);
-		{
-			gameItem.quality = (InvGameItem.Quality)Random.Range(0, totalQualities);
-			gameItem.itemLevel = NGUITools.RandomRange(baseItem.minItemLevel, baseItem.maxItemLevel);
-		}
+		gameItem.quality = (InvGameItem.Quality)Random.Range(0, totalQualities);
+		gameItem.itemLevel = NGUITools.RandomRange(baseItem.minItemLevel, baseItem.maxItemLevel);
 
 		// Equip the game item
 		equipment.Equip(gameItem);

@@ -34,18 +34,16 @@ public class InvAttachmentPoint : MonoBehaviour
             if (mPrefab != null)
             {
                 // Instantiate the prefab under this object
-                {
-                    Transform myTrans = transform;
-                    // The clone is created at this point's world pose before being parented.
-                    mChild = Instantiate(mPrefab, myTrans.position, myTrans.rotation) as GameObject;
-                    Transform t = mChild.transform;
-                    // Reparenting keeps the world pose, so local position, rotation and scale are
-                    // reset afterwards to sit exactly on this point.
-                    t.parent = myTrans;
-                    t.localPosition = Vector3.zero;
-                    t.localRotation = Quaternion.identity;
-                    t.localScale = Vector3.one;
-                }
+                Transform myTrans = transform;
+                // The clone is created at this point's world pose before being parented.
+                mChild = Instantiate(mPrefab, myTrans.position, myTrans.rotation) as GameObject;
+                Transform t = mChild.transform;
+                // Reparenting keeps the world pose, so local position, rotation and scale are
+                // reset afterwards to sit exactly on this point.
+                t.parent = myTrans;
+                t.localPosition = Vector3.zero;
+                t.localRotation = Quaternion.identity;
+                t.localScale = Vector3.one;
             }
         }
 
